@@ -633,7 +633,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 if (groupType == (uint)OFFSETGAIN_GROUP_TYPE.OFFSETGAIN_GROUP_MI)
                 {
                     modeCode1 = 16708;  // 標準モードコード 16708(0x4144)
-                    modeCode2 = 18008;  // オフセットゲインモードコード 18008(0x4664)
+                    modeCode2 = 18020;  // オフセットゲインモードコード 18020(0x4664)
                 }
             }
             //// 標準モードにするとき
@@ -641,7 +641,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             {
                 if (groupType == (uint)OFFSETGAIN_GROUP_TYPE.OFFSETGAIN_GROUP_MI)
                 {
-                    modeCode1 = 18008;  // オフセットゲインモードコード 18008(0x4664)
+                    modeCode1 = 18020;  // オフセットゲインモードコード 18020(0x4664)
                     modeCode2 = 16708;  // 標準モードコード 16708(0x4144)
                 }
             }

@@ -9,10 +9,13 @@ using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.Profi
 
 namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.OffsetGainMITypeFXV
 {
-    public class OffsetGainDlg : Form
+    public partial class OffsetGainDlg : Form
     {
         public OffsetGainDlg()
         {
+            m_stringTable = StringTable.CreateStringTable(this);
+            InitializeComponent();
+
             // The changed-values flag starts false, so closing without any edit shows the
             // no-change message and skips the save prompt.
             m_settingCheckFlg = false;
@@ -51,8 +54,13 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
         protected Button m_mfcUnitErrDetails;   // ユニットエラー詳細
         protected Button m_mfcErrClear;         // エラー解除
         protected Button m_mfcClose;            // 閉じる
+        protected CheckBox[] m_mfcChannel;      // チャンネル選択
+        protected TextBox[] m_mfcTempVal;       // チャンネルごとの温度値
+        protected Button m_mfcOffsetSetting;    // オフセット設定
+        protected Button m_mfcGainSetting;      // ゲイン設定
 
         protected uint m_unitCode;      // ユニットコード
+        protected uint m_groupType;     // グループ種別
         protected bool m_commErr;       // 通信エラー有無 true:エラー,false:正常
         protected bool m_formLoading;   // ダイアログがロード中であることを示すフラグ
 
@@ -84,6 +92,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
         public virtual bool Initialize(uint groupType)
         {
             m_handler = new OffsetGainCabHandler();
+            m_groupType = groupType;
 
             // Returning false here leaves the handler unopened. Callers should not use the dialog
             // when this returns false.
@@ -170,8 +179,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 return false;
             }
 
-            if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_FAILURE == ret)
+            if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_TIMEOUT == ret)
             {
+                // エラーが解除されないまま時間切れ
                 string message = m_stringTable.GetString((GXW3StringID)StringID.IDS_CTL_ERRL_WARN_MSG_CPUSTOP);
                 MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 StartErrorWatch(interval);
@@ -577,6 +587,187 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
         /// <summary>ボタンを無効にする</summary>
         public virtual void KillButtonEnable()
         {
+            // 閉じるボタン以外のユニットに働きかけるボタンを無効にする
+            m_mfcUnitErrDetails.Enabled = false;
+            m_mfcErrClear.Enabled = false;
+            m_mfcOffsetSetting.Enabled = false;
+            m_mfcGainSetting.Enabled = false;
+        }
+
+        //================================================================================
+        //  イベント処理
+        //================================================================================
+        /// <summary>ダイアログ表示時の処理</summary>
+        /// <remarks>ユニット名を表示し、ユニットをオフセット・ゲイン設定モードに切り替えてエラー監視を開始します。</remarks>
+        private void OffsetGainDlg_Load(object sender, EventArgs e)
+        {
+            m_formLoading = true;
+
+            OnInitDialog();
+            SetUnitName();
+            ChangeErrorControls(0, false);
+
+            // 2チャンネル変換モードではオフセット・ゲイン設定できない
+            OffsetGainCabHandler.OFFSETGAIN_OPERATION_MODE operationMode = OffsetGainCabHandler.OFFSETGAIN_OPERATION_MODE.OFFSETGAIN_OPERATION_MODE_UNKNOWN;
+            m_handler.GetOperationModeMonitor(ref operationMode);
+            if (OffsetGainCabHandler.OFFSETGAIN_OPERATION_MODE.OFFSETGAIN_OPERATION_MODE_2CHCONVERSION == operationMode)
+            {
+                SetModeError(StringID.IDS_INTELLIOFFSET_MODE_2CHCONVERSION_ERR);
+            }
+            else if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_SUCCESS != m_handler.ShiftMode(OffsetGainCabHandler.OFFSETGAIN_MODE.OFFSETGAIN_MODE_OFFSETGAIN, m_groupType))
+            {
+                SetModeError(StringID.IDS_INTELLIOFFSET_OFFSETGAIN_SHIFT_ERR);
+            }
+            else
+            {
+                StartErrorWatch(INTELLIOFFSETGAIN_TIMER_VAL_MI);
+            }
+
+            m_formLoading = false;
+        }
+
+        /// <summary>モードエラーを表示し、ボタンを無効にします。</summary>
+        /// <param name="id">表示する文字列ID</param>
+        private void SetModeError(GXW3StringID id)
+        {
+            ShowMessage(id);
+            m_modeErr = true;
+            KillButtonEnable();
+        }
+
+        /// <summary>メッセージを表示します。</summary>
+        /// <param name="id">表示する文字列ID</param>
+        private void ShowMessage(GXW3StringID id)
+        {
+            MessageBox.Show(m_stringTable.GetString(id), m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+
+        /// <summary>エラー監視タイマーの処理</summary>
+        private void m_timer_Tick(object sender, EventArgs e)
+        {
+            TimerBase(ref m_handler, INTELLIOFFSETGAIN_TIMER_VAL_MI);
+
+            // カンストシーケンス回避 <V1.06.00> <V1.07.00>
+            // 入力形式不一致エラーは読み出した時点でエラー解除する
+            if (GetErrFlg() && GetInputTypeMismatchErr())
+            {
+                ClearError(ref m_handler, INTELLIOFFSETGAIN_TIMER_VAL_MI);
+            }
+        }
+
+        /// <summary>「エラー解除」ボタン</summary>
+        private void m_mfcErrClear_Click(object sender, EventArgs e)
+        {
+            ClearError(ref m_handler, INTELLIOFFSETGAIN_TIMER_VAL_MI);
+        }
+
+        /// <summary>「エラー詳細」ボタン</summary>
+        private void m_mfcUnitErrDetails_Click(object sender, EventArgs e)
+        {
+            OnUnitErrorDetails();
+        }
+
+        /// <summary>「オフセット設定」ボタン</summary>
+        private void m_mfcOffsetSetting_Click(object sender, EventArgs e)
+        {
+            SetOffsetGain(true);
+        }
+
+        /// <summary>「ゲイン設定」ボタン</summary>
+        private void m_mfcGainSetting_Click(object sender, EventArgs e)
+        {
+            SetOffsetGain(false);
+        }
+
+        /// <summary>「閉じる」ボタン</summary>
+        private void m_mfcClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>ダイアログを閉じる前の処理(設定の登録と標準モードへの切り替え)</summary>
+        private void OffsetGainDlg_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            CancelBase(ref m_handler, m_groupType, INTELLIOFFSETGAIN_TIMER_VAL_MI, e);
+        }
+
+        /// <summary>ダイアログを閉じた後の処理</summary>
+        private void OffsetGainDlg_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            m_handler.DisposeDzClient();
+        }
+
+        /// <summary>選択したチャンネルのオフセット値またはゲイン値を設定します。</summary>
+        /// <param name="isOffset">true:オフセット設定, false:ゲイン設定</param>
+        private void SetOffsetGain(bool isOffset)
+        {
+            uint channel = 0;
+            UInt32 chOffsetGainInfo = 0;
+            Int16[] arysTempVal = new Int16[INTELLIOFFSETGAIN_GROUP_CH8];
+
+            for (int nIndex = 0; nIndex < INTELLIOFFSETGAIN_GROUP_CH8; nIndex++)
+            {
+                if (!m_mfcChannel[nIndex].Checked)
+                {
+                    continue;
+                }
+                channel |= (uint)(1 << nIndex);
+
+                // 温度値が空のチャンネルは値を送らない
+                if (0 == m_mfcTempVal[nIndex].Text.Length)
+                {
+                    continue;
+                }
+                if (!Int16.TryParse(m_mfcTempVal[nIndex].Text, out arysTempVal[nIndex]))
+                {
+                    ShowMessage(StringID.IDS_INTELLIOFFSET_MI_INPUT_TEMPVAL_ERR);
+                    return;
+                }
+                chOffsetGainInfo |= (UInt32)(1 << nIndex);
+            }
+
+            if (0 == channel)
+            {
+                ShowMessage(StringID.IDS_INTELLIOFFSET_CH_SELECT_ERR);
+                return;
+            }
+
+            Cursor.Current = Cursors.WaitCursor;
+
+            // タイマーを止める
+            StopErrorWatch();
+
+            OffsetGainCabHandler.OFFSETGAIN_RESULT ret = OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_FAILURE;
+            if (isOffset)
+            {
+                ret = m_handler.SetOffsetMI(channel, arysTempVal, chOffsetGainInfo);
+            }
+            else
+            {
+                ret = m_handler.SetGainMI(channel, arysTempVal, chOffsetGainInfo);
+            }
+
+            Cursor.Current = Cursors.Default;
+
+            if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_FAILURE == ret)
+            {
+                // 通信異常
+                m_commErr = true;
+                KillButtonEnable();
+                return;
+            }
+
+            if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_TIMEOUT == ret)
+            {
+                ShowMessage(isOffset ? StringID.IDS_INTELLIOFFSET_MI_OFFSET_TEMPVAL : StringID.IDS_INTELLIOFFSET_MI_GAIN_TEMPVAL);
+            }
+            else
+            {
+                SetSettingFlg(true);
+            }
+
+            // タイマーを再開
+            StartErrorWatch(INTELLIOFFSETGAIN_TIMER_VAL_MI);
         }
 
         /// <summary>エラー、アラーム詳細情報を取得</summary>

@@ -198,5 +198,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
         public const Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID IDS_INTELLIOFFSET_MI_VOLTAGE_RANGE_MINUS10_TO_10 = (Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)2000095;   
         /// <summary>0 to 10V</summary>     
         public const Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID IDS_INTELLIOFFSET_MI_VOLTAGE_RANGE_0_TO_10 = (Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)2000096;
+        /// <summary>アプリケーション名(ホスト共通の文字列ID)</summary>
+        public const Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID IDS_COMMON_APPNAME = (Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_COMMON_APPNAME;
+        /// <summary>エラー解除できない(ホスト共通の文字列ID)</summary>
+        public const Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID IDS_CTL_ERRL_WARN_MSG_CPUSTOP = (Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_CPUSTOP;
     }
 }
