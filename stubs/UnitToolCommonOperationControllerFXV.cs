@@ -119,7 +119,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.U
             resultCode = RESULT_ERROR;
             if (1 == bitCount)
             {
-                if (!Parse(bitAddr, out word, out bit) || bit < 0)
+                if (!Parse(bitAddr, true, out word, out bit))
                 {
                     return false;
                 }
@@ -127,7 +127,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.U
             }
             if (1 == wordCount)
             {
-                if (!Parse(wordAddr, out word, out bit) || 0 <= bit)
+                if (!Parse(wordAddr, false, out word, out bit))
                 {
                     return false;
                 }
@@ -147,7 +147,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.U
             resultCode = RESULT_ERROR;
             if (1 == bitCount)
             {
-                if (!Parse(bitAddr, out word, out bit) || bit < 0)
+                if (!Parse(bitAddr, true, out word, out bit))
                 {
                     return false;
                 }
@@ -155,7 +155,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.U
             }
             if (1 == wordCount)
             {
-                if (!Parse(wordAddr, out word, out bit) || 0 <= bit)
+                if (!Parse(wordAddr, false, out word, out bit))
                 {
                     return false;
                 }
@@ -165,19 +165,19 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.U
             return true;
         }
 
-        /// <summary>"U(ユニット番号16進)\G(ワード10進)[.(ビット16進)]"を解釈します。ビットがなければ-1。</summary>
-        private bool Parse(string addr, out int word, out int bit)
+        /// <summary>"U(ユニット番号16進)\G(ワード10進)"、ビットは".(ビット16進)"を付けたアドレスを解釈します。</summary>
+        private bool Parse(string addr, bool isBit, out int word, out int bit)
         {
             Match match = s_address.Match(addr ?? "");
             word = 0;
             bit = -1;
-            if (!match.Success || Convert.ToInt32(match.Groups[1].Value, 16) != SimulatedUnit.Current.UnitNo)
+            if (!match.Success || isBit != match.Groups[3].Success || Convert.ToInt32(match.Groups[1].Value, 16) != SimulatedUnit.Current.UnitNo)
             {
                 m_lastError = string.Format("The device {0} is not on unit {1:X}.", addr, SimulatedUnit.Current.UnitNo);
                 return false;
             }
             word = int.Parse(match.Groups[2].Value);
-            if (match.Groups[3].Success)
+            if (isBit)
             {
                 bit = Convert.ToInt32(match.Groups[3].Value, 16);
             }
