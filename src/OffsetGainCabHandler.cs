@@ -1215,6 +1215,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             ret = m_dzClient.GetSystemInformationData((UInt16)SystemInformationProxy.SETTING_INFO_CODE.STI_IO_INPUT_MODULE_SETTING_INFO, 0, ref size, ref pdata, ref status);
             if (false == ret)
             {
+                Open();
                 return false;
             }
 
@@ -1222,6 +1223,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             ret = m_dzClient.GetSystemInformationData((UInt16)SystemInformationProxy.SETTING_INFO_CODE.STI_IO_INPUT_MODULE_SETTING_INFO, 0, ref size, ref pdata, ref status);
             if (false == ret)
             {
+                Open();
                 return false;
             }
 
@@ -1244,9 +1246,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 UInt16 adpNo;
                 UInt16 propercode;
 
-                // Stops once the index passes the size the server reported, so a shorter reply
+                // Stops once the index reaches the size the server reported, so a shorter reply
                 // ends the scan early.
-                if (size < index)
+                if (size <= index)
                 {
                     break;
                 }

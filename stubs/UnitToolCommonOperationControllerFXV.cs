@@ -206,8 +206,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.U
             }
             else if ((ushort)SystemInformationProxy.SETTING_INFO_CODE.STI_IO_INPUT_MODULE_SETTING_INFO == infoCode)
             {
-                // 16 entries of 8 bytes; entry UnitNo holds the adapter number and the proper code.
-                info = new byte[16 * 8];
+                // Entries of 8 bytes up to the last installed one (at most 16); entry UnitNo holds the
+                // adapter number and the proper code. A unit outside the 16 entries leaves it empty.
+                info = new byte[unit.UnitNo < 16 ? (unit.UnitNo + 1) * 8 : 0];
                 if (unit.UnitNo < 16)
                 {
                     Put(info, unit.UnitNo * 8, unit.AdpNo);
