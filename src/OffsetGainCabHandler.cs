@@ -191,7 +191,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 {
                     m_lock = true;
                     StringTable stringTable = StringTable.CreateStringTable(this);
-                    string dispMessage = stringTable.GetString((GXW3StringID)id);
+                    string dispMessage = stringTable.GetString(id);
                     MessageBox.Show(dispMessage, stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     m_lock = false;
                 }
@@ -1009,13 +1009,13 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                     batch += 28;
 
                     UInt16 subsize = BitConverter.ToUInt16(pData, (int)(batchByte));
-                    batch += (UInt64)((UInt16)subsize * 2);
+                    batch += (UInt64)(subsize * 2);
 
                     subsize = BitConverter.ToUInt16(pData, (int)(batchByte + 4));
-                    batch += (UInt64)((UInt16)subsize * 2);
+                    batch += (UInt64)(subsize * 2);
 
                     subsize = BitConverter.ToUInt16(pData, (int)(batchByte + 8));
-                    batch += (UInt64)((UInt16)subsize * 2);
+                    batch += (UInt64)(subsize * 2);
 
                     endByte = batch;
                     // The switch setting word lies 6 bytes past the end of the variable blocks.
@@ -1354,7 +1354,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                     value = 1;  //// ON
                 }
 
-                sequenceResult = Write(OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_WORD, devName, (UInt32)value);
+                sequenceResult = Write(OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_WORD, devName, value);
                 // A failed write only leaves this loop. The value loop and the Y11 request below
                 // still run.
                 if (!sequenceResult) break;
@@ -1375,7 +1375,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                     value = 1;  //// ON
                 }
 
-                sequenceResult = Write(OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_WORD, devName, (UInt32)value);
+                sequenceResult = Write(OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_WORD, devName, value);
                 if (!sequenceResult) break;
             }
 
@@ -1611,7 +1611,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             {
                 // The raw word is cast without a range check, so a value outside the enum stays as
                 // a bare number.
-                operationMode = (OFFSETGAIN_OPERATION_MODE)(int)data;
+                operationMode = (OFFSETGAIN_OPERATION_MODE)data;
                 ret = OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_SUCCESS;
             }
 

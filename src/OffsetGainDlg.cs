@@ -182,8 +182,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_TIMEOUT == ret)
             {
                 // エラーが解除されないまま時間切れ
-                string message = m_stringTable.GetString((GXW3StringID)StringID.IDS_CTL_ERRL_WARN_MSG_CPUSTOP);
-                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                string message = m_stringTable.GetString(StringID.IDS_CTL_ERRL_WARN_MSG_CPUSTOP);
+                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 StartErrorWatch(interval);
             }
             else
@@ -352,7 +352,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             if (m_commErr)
             {
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_COMMON_COMMERR);
-                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
@@ -373,7 +373,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             {
                 // 設定しますか？というダイアログを表示
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_CONFIRM_MSG_CONFIRM);
-                DialogResult ret2 = MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.YesNoCancel,
+                DialogResult ret2 = MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
 
                 switch (ret2)
@@ -386,7 +386,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                             if (isExsist)
                             {
                                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_GXW_STRING_ERRL_WARN_MSG_ERR);
-                                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 // Setting Cancel keeps the form open. Every early return that
                                 // should leave the dialog up must set it, or the form closes with
                                 // the unit still in offset/gain mode.
@@ -411,7 +411,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                             else if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_TIMEOUT == ret)
                             {
                                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_TIMEOUT);
-                                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 StartErrorWatch(interval);
                                 e.Cancel = true;
 
@@ -431,13 +431,13 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                                 e.Cancel = true;
                                 return;
                             }
-                            else if ((UInt16)0 != errCode)
+                            else if (0 != errCode)
                             {
                                 // エラーが発生している
-                                ChangeErrorControls((UInt16)errCode, true);
+                                ChangeErrorControls(errCode, true);
 
                                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_GXW_STRING_ERRL_WARN_MSG_ERR);
-                                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                                 // The watch is restarted only on paths where the dialog stays open
                                 // and communication still works. Failure paths leave it stopped.
@@ -484,7 +484,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             if (!isExsist)
             {
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_SWITCHINFO);
-                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
@@ -493,7 +493,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             {
                 //  "変更点なし"メッセージを出す
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_NORMAL);
-                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
 
             // 切り替え可能状態の場合のみ切り替えを行う
@@ -516,7 +516,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 else if (OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_TIMEOUT == ret)
                 {
                     message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_MODESHIFTTIMEOUT);
-                    MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
         }
@@ -551,7 +551,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 // 「モジュール診断モードから入力特性モードに切り替えてください」
 
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_GXW_STRING_MODE_ERR_MSG);
-                MessageBox.Show(message, m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 m_modeErr = true;
 
@@ -569,15 +569,15 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                 KillButtonEnable();
                 return;
             }
-            else if ((UInt16)0 != errCode)
+            else if (0 != errCode)
             {
                 // エラーが発生した状態になる
-                ChangeErrorControls((UInt16)errCode, true);
+                ChangeErrorControls(errCode, true);
             }
             else
             {
                 // エラーが発生していない状態になる
-                ChangeErrorControls((UInt16)errCode, false);
+                ChangeErrorControls(errCode, false);
             }
 
             // 4.処理中のタイマーを再起動する
@@ -639,7 +639,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
         /// <param name="id">表示する文字列ID</param>
         private void ShowMessage(GXW3StringID id)
         {
-            MessageBox.Show(m_stringTable.GetString(id), m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(m_stringTable.GetString(id), m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>エラー監視タイマーの処理</summary>
