@@ -1,7 +1,6 @@
 namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.OffsetGainMITypeFXV
 {
     using System;
-    using System.Text;
     using System.Threading;
     using System.Windows.Forms;
     using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.UnitToolCommonOperationControllerFXV;
@@ -870,8 +869,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                             //// タイムアウト以外
                             //// X10(OFF時も正常)監視
                             devName = this.GetDeviceAddr(OFFSETGAIN_DEVICE_TYPE.OFFSETGAIN_DEVICE_X, 10);
-                            OFFSETGAIN_RESULT retWatchResult = Watch(devName, (int)OFFSETGAIN_TOGGLE_VALUE.OFFSETGAIN_VALUE_ON, OFFSETGAIN_WRITE_TIMEOUT_DEFAULT);
-                            result = retWatchResult;
+                            result = Watch(devName, (int)OFFSETGAIN_TOGGLE_VALUE.OFFSETGAIN_VALUE_ON, OFFSETGAIN_WRITE_TIMEOUT_DEFAULT);
                         }
                     }
                 }
@@ -1023,10 +1021,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                     // 0xA123 gives "A".
                     UInt16 switchSetting = BitConverter.ToUInt16(pData, (int)(endByte) + 6);
 
-                    StringBuilder sb = new StringBuilder();
-                    sb.Append(Convert.ToString((15 & (switchSetting >> 12)), 16));
-                    switchInfo = sb.ToString();
-                    switchInfo = switchInfo.ToUpper();
+                    switchInfo = Convert.ToString(15 & (switchSetting >> 12), 16).ToUpper();
                     break;
                 }
 
@@ -1299,8 +1294,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             // Gain values are all zero and the gain mask is 0, so every gain selection word is
             // written as 0 and no gain value is sent.
             Int16[] arysGainTempVal = new Int16[INTELLIOFFSETGAIN_CH8];
-            OFFSETGAIN_RESULT result = SetOffsetGainMI(channel, 0, arysOffsetTempVal, arysGainTempVal, chOffsetGainInfo);
-            return result;
+            return SetOffsetGainMI(channel, 0, arysOffsetTempVal, arysGainTempVal, chOffsetGainInfo);
         }
 
         /// <summary>
@@ -1315,8 +1309,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             // The offset mask is 0, so every offset selection word is cleared and no offset value
             // is sent.
             Int16[] arysOffsetTempVal = new Int16[INTELLIOFFSETGAIN_CH8];
-            OFFSETGAIN_RESULT result = SetOffsetGainMI(0, channel, arysOffsetTempVal, arysGainTempVal, chOffsetGainInfo);
-            return result;
+            return SetOffsetGainMI(0, channel, arysOffsetTempVal, arysGainTempVal, chOffsetGainInfo);
         }
         
         private readonly int OFFSETGAIN_READ_TIMEOUT_DEFAULT = 500;
