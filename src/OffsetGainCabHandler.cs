@@ -260,7 +260,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
         /// <summary>
         /// インテリジェント型ユニットのバッファメモリアドレス
         /// </summary>
-        private const ushort INTELLI_UNIT_Offset = 0;
+        private const ushort INTELLI_UNIT_OFFSET = 0;
         /// <summary>
         /// インテリジェント型ユニットの先頭スロット番号
         /// </summary>
@@ -455,7 +455,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             bool result = false;
 
             //書き込みカウント数
-            ulong[] wirteCount = { 0, 0, 0 };
+            ulong[] writeCount = { 0, 0, 0 };
             //先頭アドレス
             string[] startAddr = { "", "", "" };
             //書き込み先ビットデバイス
@@ -470,7 +470,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
 
             if (m_dzClient != null)
             {
-                wirteCount[(int)datatype] = 1;
+                writeCount[(int)datatype] = 1;
                 startAddr[(int)datatype] = addr;
 
                 switch (datatype)
@@ -490,8 +490,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                         break;
                 }
 
-                result = m_dzClient.DeviceWriteRun(wirteCount[(int)OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_BIT],
-                                                   wirteCount[(int)OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_WORD],
+                result = m_dzClient.DeviceWriteRun(writeCount[(int)OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_BIT],
+                                                   writeCount[(int)OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_WORD],
                                                    0,
                                                    0,
                                                    startAddr[(int)OFFSETGAIN_DEVICE_RW_DATATYPE.OFFSETGAIN_DEVICE_RW_BIT],
@@ -1151,22 +1151,22 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             string strTitle = stringTable.GetString((GXW3StringID)(Mileria.GXW3.Resource.StringTable.Group.StringID.IDS_GROUPDLG_OFFSETGAIN_START + Mileria.GXW3.Resource.StringTable.Group.StringID.IDS_CURRENT_CIRCUIT_SELECT_DLG_TITLE));
             m_dzClient.SetTitle(strTitle);
 
-            ST_GD2COMUIINTELLITOOL_UNITCODETYPE[] unitCodetArray = new ST_GD2COMUIINTELLITOOL_UNITCODETYPE[2];
+            ST_GD2COMUIINTELLITOOL_UNITCODETYPE[] unitCodeArray = new ST_GD2COMUIINTELLITOOL_UNITCODETYPE[2];
 
             if (groupType == (uint)OFFSETGAIN_GROUP_TYPE.OFFSETGAIN_GROUP_MI)
             {
                 // The selection dialog lists only modules with these two proper codes.
-                unitCodetArray[0].wProperCode = 0x61E0;
-                unitCodetArray[0].wCorrProperCode = 0x0000;
-                unitCodetArray[1].wProperCode = 0x61E4;
-                unitCodetArray[1].wCorrProperCode = 0x0000;
+                unitCodeArray[0].wProperCode = 0x61E0;
+                unitCodeArray[0].wCorrProperCode = 0x0000;
+                unitCodeArray[1].wProperCode = 0x61E4;
+                unitCodeArray[1].wCorrProperCode = 0x0000;
             }
             else
             {
                 return false;
             }
 
-            m_dzClient.SetCodeFilterAry(unitCodetArray, true);
+            m_dzClient.SetCodeFilterAry(unitCodeArray, true);
             // The dialog result must equal DLG_OK. Any other return, such as Cancel, gives false.
             if (DLG_OK != m_dzClient.DoModal())
             {

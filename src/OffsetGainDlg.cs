@@ -365,11 +365,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             OffsetGainCabHandler.OFFSETGAIN_RESULT ret = OffsetGainCabHandler.OFFSETGAIN_RESULT.OFFSETGAIN_RESULT_FAILURE;
 
             UInt16 errCode = 0;
-            bool isExsist = false;
+            bool isExist = false;
 
             // UI表示時に設定値が変更されたか
-            isExsist = GetSettingFlg();
-            if (isExsist)
+            isExist = GetSettingFlg();
+            if (isExist)
             {
                 // 設定しますか？というダイアログを表示
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_CONFIRM_MSG_CONFIRM);
@@ -382,8 +382,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
                         {
                             // Saving is refused while the error clear button is enabled. The
                             // dialog stays open, so the user has to clear the unit error first.
-                            isExsist = GetErrFlg();
-                            if (isExsist)
+                            isExist = GetErrFlg();
+                            if (isExist)
                             {
                                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_GXW_STRING_ERRL_WARN_MSG_ERR);
                                 MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -470,26 +470,26 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             StopErrorWatch();
 
             // ダイアログを閉じる（入力特性ハンドラ（通信）を閉じる）
-            isExsist = offsetGainCabHandler.Close();
+            isExist = offsetGainCabHandler.Close();
             // If the handler does not close, the method returns without switching modes, so the
             // unit remains in its current mode.
-            if (!isExsist)
+            if (!isExist)
             {
                 return;
             }
 
             // 切り替えを行うかチェックする
             String switchInformation = INTELLIOFFSET_SWITCH_SZ_NOMALMODE;
-            isExsist = offsetGainCabHandler.GetSwitchInformationData(offsetGainCabHandler.GetUnitNo(), ref switchInformation);
-            if (!isExsist)
+            isExist = offsetGainCabHandler.GetSwitchInformationData(offsetGainCabHandler.GetUnitNo(), ref switchInformation);
+            if (!isExist)
             {
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_SWITCHINFO);
                 MessageBox.Show(message, m_stringTable.GetString(StringID.IDS_COMMON_APPNAME), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
-            isExsist = GetSettingFlg();
-            if (!isExsist)
+            isExist = GetSettingFlg();
+            if (!isExist)
             {
                 //  "変更点なし"メッセージを出す
                 message = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_CTL_ERRL_WARN_MSG_NORMAL);
@@ -500,8 +500,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.O
             if (INTELLIOFFSET_SWITCH_SZ_NOMALMODE == switchInformation)
             {
                 // 入力特性ハンドラ（通信）を開く
-                isExsist = offsetGainCabHandler.Open();
-                if (!isExsist)
+                isExist = offsetGainCabHandler.Open();
+                if (!isExist)
                 {
                     return;
                 }
